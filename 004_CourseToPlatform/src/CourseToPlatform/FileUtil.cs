@@ -1,0 +1,19 @@
+using System;
+using System.IO;
+namespace CourseToPlatform
+{
+    public class FileUtil
+    {
+        /// <summary>
+        /// Returns 0 both for a missing file and for an empty one.
+        /// </summary>
+        public static long GetFileLength(String path) {
+            if (!File.Exists(path))
+                return 0;
+            FileStream inBuffer = new FileStream(path, FileMode.Open);
+            long length = inBuffer.Length;
+            inBuffer.Close();
+            return length;
+        }
+    }
+}
