@@ -10,7 +10,7 @@ namespace CDCore
         /// Appends to logs/yyyy-MM-dd.log under the startup folder, one file per day, creating the
         /// folder first. obj must not be null, as ToString is called on it.
         /// </summary>
-        public static void error(Object obj, String errorMessage, Boolean alert)
+        public static void error(Object obj, String errorMessage, Boolean alert = false)
         {
             String logDir = Path.Combine(Application.StartupPath, "logs");
             if (!Directory.Exists(logDir))
