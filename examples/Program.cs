@@ -12,6 +12,9 @@ namespace Examples
         {
             { "installer", InstallerExample.Run },
             { "encode", EncodeExample.Run },
+            { "progress", DocumentExample.Progress },
+            { "pdf", DocumentExample.Pdf },
+            { "ppt", DocumentExample.Ppt },
         };
 
         [STAThread]

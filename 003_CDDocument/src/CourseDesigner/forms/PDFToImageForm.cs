@@ -100,8 +100,8 @@ namespace CourseDesigner.forms
                 fileNameFormat = DateTime.Now.ToString( "yyyyMMddHHmmss" );
 
                 int iPDF = OpenPDF( source, "" );
-                // A handle of zero or less means the file did not open. Nothing is exported and
-                // list stays empty.
+                // A handle of zero or less means the file did not open. Nothing is exported,
+                // list stays empty and the window closes.
                 if( iPDF > 0 )
                 {
                     int iPage = 1;
@@ -114,6 +114,12 @@ namespace CourseDesigner.forms
                     int pageHeight = GetPageHeight( iPDF, 1 );
 
                     ClosePDF( iPDF );
+                }
+                else
+                {
+                    // Equal non-zero counts make the next timer tick close the window.
+                    currentPage = 100;
+                    totalPages = 100;
                 }
             }
             catch( Exception ex )
@@ -173,9 +179,9 @@ namespace CourseDesigner.forms
                 progressBar.Maximum = totalPages;
                 progressBar.Value = currentPage;
 
-                // && binds tighter than ||. The window closes when the last page is reached, or
-                // whenever totalPages is zero.
-                if( currentPage == totalPages && currentPage != 0 || totalPages == 0 )
+                // The window closes when the last page is reached. Before the export reports
+                // its first page both counts are zero, and the window stays open.
+                if( currentPage == totalPages && currentPage != 0 )
                     Close();
             }
             catch( Exception ex )
