@@ -151,13 +151,13 @@ namespace CourseToPlatform
             image = qrCodeEncoder.Encode(NetUtil.NET_URL + "/mobile/MSPlayer.jsp?id=" + userId + "&cid=" + projectId, System.Text.Encoding.UTF8);
             // The QR image is saved to disk and read back; Image.FromFile keeps the file locked
             // while the image lives.
-            image.Save(Path.Combine(System.Windows.Forms.Application.StartupPath, "publish\\QRCode.jpg"));
-            qrcodeImage = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "publish\\QRCode.jpg"));
-            imagePause = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources\\images\\pause.png"));
-            imageSaoYiSao = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources\\images\\saoyisao.png"));
-            imageFailed = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources\\images\\faild.png"));
-            imageSubmitting = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources\\images\\submitting.png"));
-            imagePercentageBG = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources\\images\\percentageBG.png"));
+            image.Save(Path.Combine(System.Windows.Forms.Application.StartupPath, "publish", "QRCode.jpg"));
+            qrcodeImage = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "publish", "QRCode.jpg"));
+            imagePause = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources", "images", "pause.png"));
+            imageSaoYiSao = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources", "images", "saoyisao.png"));
+            imageFailed = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources", "images", "faild.png"));
+            imageSubmitting = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources", "images", "submitting.png"));
+            imagePercentageBG = Image.FromFile(Path.Combine(System.Windows.Forms.Application.StartupPath, "resources", "images", "percentageBG.png"));
 
             this.Invalidate();
         }
@@ -454,7 +454,8 @@ namespace CourseToPlatform
             // COMPLETE is never shown.
             if (submitUrl == NetUtil.NET_PUBLISH_COURSE_FILE || submitUrl == NetUtil.NET_PUBLISH_TO_MY_SPACE)
             {
-                this.Hide();
+                // Hidden on the UI thread; this handler runs on the upload thread.
+                this.Invoke(new MethodInvoker(this.Hide));
                 MessageBox.Show("上传成功");
                 Environment.Exit(0);
                 System.Windows.Forms.Application.Exit();
