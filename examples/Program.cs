@@ -15,6 +15,7 @@ namespace Examples
             { "progress", DocumentExample.Progress },
             { "pdf", DocumentExample.Pdf },
             { "ppt", DocumentExample.Ppt },
+            { "capture", CaptureExample.Run },
         };
 
         [STAThread]

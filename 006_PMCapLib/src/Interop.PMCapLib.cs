@@ -97,6 +97,27 @@ namespace PMCapLib
         public virtual extern void UserKey([MarshalAs(UnmanagedType.BStr)] string user, [MarshalAs(UnmanagedType.BStr)] string key);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(2)]
         public virtual extern void Stop();
+        public virtual extern event _DPMCapEvents_VideoOutEventsEventHandler VideoOutEvents;
+        public virtual extern event _DPMCapEvents_AudioOutEventEventHandler AudioOutEvent;
+    }
+
+    /// <summary>
+    /// Coclass interface: what a caller creates and holds. The runtime creates PMCapClass for it.
+    /// </summary>
+    [ComImport, Guid("C40BB42E-EE12-4128-987F-27815E67FA7E"), CoClass(typeof(PMCapClass))]
+    public interface PMCap : _DPMCap, _DPMCapEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// Managed view of the component's events; the runtime hands each subscription to
+    /// _DPMCapEvents_EventProvider, which advises a sink helper on the connection point.
+    /// </summary>
+    [ComEventInterface(typeof(_DPMCapEvents), typeof(_DPMCapEvents_EventProvider)), TypeLibType((short) 0x10), ComVisible(false)]
+    public interface _DPMCapEvents_Event
+    {
+        event _DPMCapEvents_VideoOutEventsEventHandler VideoOutEvents;
+        event _DPMCapEvents_AudioOutEventEventHandler AudioOutEvent;
     }
     
     /// <summary>

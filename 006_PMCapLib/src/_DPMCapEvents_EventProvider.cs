@@ -209,6 +209,18 @@ namespace PMCapLib
             }
         }
         
+        event PMCapLib._DPMCapEvents_VideoOutEventsEventHandler PMCapLib._DPMCapEvents_Event.VideoOutEvents
+        {
+            add { this.add_VideoOutEvents(value); }
+            remove { this.remove_VideoOutEvents(value); }
+        }
+
+        event PMCapLib._DPMCapEvents_AudioOutEventEventHandler PMCapLib._DPMCapEvents_Event.AudioOutEvent
+        {
+            add { this.add_AudioOutEvent(value); }
+            remove { this.remove_AudioOutEvent(value); }
+        }
+
         public @_DPMCapEvents_EventProvider(object pContainer)
         {
             // The cast throws if the object does not implement IConnectionPointContainer.
@@ -217,7 +229,8 @@ namespace PMCapLib
         
         public void Dispose()
         {
-            this.Finalize();
+            // C# does not allow a direct call to Finalize, so it is run through reflection.
+            this.GetType().GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
     }

@@ -100,4 +100,35 @@ namespace ScreenRecLib
 		[DispId(6)]
 		public virtual extern void UserKey([MarshalAs(UnmanagedType.BStr)] string user, [MarshalAs(UnmanagedType.BStr)] string key);
 	}
+
+	/// <summary>
+	/// Outgoing dispatch interface of the recorder; it raises no events that are declared here.
+	/// </summary>
+	[ComImport]
+	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
+	[Guid("42932177-787D-41F4-AB78-224D82BEF19F")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface _DScreenRecEvents
+	{
+	}
+
+	/// <summary>
+	/// Managed view of the recorder's events, served by _DScreenRecEvents_EventProvider.
+	/// </summary>
+	[ComEventInterface(typeof(_DScreenRecEvents), typeof(_DScreenRecEvents_EventProvider))]
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ComVisible(false)]
+	public interface _DScreenRecEvents_Event
+	{
+	}
+
+	/// <summary>
+	/// Coclass interface: what a caller creates and holds. The runtime creates ScreenRecClass for it.
+	/// </summary>
+	[ComImport]
+	[Guid("48B4AFC9-E211-487C-888F-30F4C1E281F4")]
+	[CoClass(typeof(ScreenRecClass))]
+	public interface ScreenRec : _DScreenRec, _DScreenRecEvents_Event
+	{
+	}
 }
