@@ -42,7 +42,6 @@ namespace CourseToPlatform
         public event EventHandler uploadCompleted;
 
         private FileStream fileStream;
-        private bool isPaused = false;
         private readonly ManualResetEvent resumed = new ManualResetEvent(true);
 
         /// <summary>
@@ -53,7 +52,6 @@ namespace CourseToPlatform
         {
             string fileName = Path.GetFileName(path);
             string partName = fileName + ".part";
-            isPaused = false;
             resumed.Set();
             try
             {
@@ -69,7 +67,8 @@ namespace CourseToPlatform
                     offset += read;
                     if (IsStopUpload) return;
                     Raise(updateProgressChanged, new ProgressChangedEventArgs(total == 0 ? 10000 : (int)(offset * 10000 / total), null));
-                    if (isPaused)
+                    // Unset while a pause is asked for.
+                    if (!resumed.WaitOne(0))
                     {
                         Raise(uploadPaused, EventArgs.Empty);
                         resumed.WaitOne();
@@ -114,7 +113,6 @@ namespace CourseToPlatform
         public void pauseUpload()
         {
             resumed.Reset();
-            isPaused = true;
         }
 
         /// <summary>
@@ -122,7 +120,6 @@ namespace CourseToPlatform
         /// </summary>
         public void resetUpload()
         {
-            isPaused = false;
             resumed.Set();
         }
 
