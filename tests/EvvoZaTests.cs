@@ -87,6 +87,22 @@ namespace Tests
             Assert.Equal(1, failed);
             Assert.Equal(0, finished);
         }
+
+        [Fact]
+        public void StoppedDownloadGivesFinishedWithIsStop()
+        {
+            DownLoad download = new DownLoad(prefix + "upgrade.zip", false);
+            download.localFile = Path.Combine(TestDir.Create(), "upgrade.zip");
+            int failed = 0, finished = 0;
+            download.updateProgressChanged += (s, e) => download.stop();
+            download.downloadFailed += (s, e) => failed++;
+            download.downloadFinished += (s, e) => finished++;
+            MessageBoxes.Dismissed(download.downloadFile);
+
+            Assert.True(download.IsStop);
+            Assert.Equal(0, failed);
+            Assert.Equal(1, finished);
+        }
     }
 
     public class ZipFilesTests

@@ -198,7 +198,8 @@ namespace EvvoZa
                 else if (code == 1)
                 {
                     lblStatus.Text = "下载升级包失败！";
-                    CloseForm();
+                    base.CloseForm();
+                    Application.Exit();
                 }
                 else if (code == 2)
                 {

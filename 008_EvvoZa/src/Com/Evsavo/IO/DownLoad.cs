@@ -46,10 +46,8 @@ namespace EvvoZa.Com.Evsavo.IO
         /// </summary>
         public void stop()
         {
+            // The running attempt stops after its current block, and its finally reports finished.
             isStop = true;
-            // Pushing tryCount past the limit makes the running attempt's finally dispatch failure
-            // rather than retry.
-            tryCount = MaxTryCount + 1;            
         }
 
         /// <summary>
@@ -167,9 +165,14 @@ namespace EvvoZa.Com.Evsavo.IO
             {
                 if (localStream != null) localStream.Close();
                 localStream = null;
-                // The order matters: the retry limit is checked before error, then the size check
-                // runs only for an attempt that threw nothing.
-                if (tryCount >= MaxTryCount)
+                // The order matters: a stopped download ends as finished with IsStop set, then the
+                // retry limit is checked before error, then the size check runs only for an
+                // attempt that threw nothing.
+                if (isStop)
+                {
+                    dispatchDownloadFinished();
+                }
+                else if (tryCount >= MaxTryCount)
                 {
                     Log.error(this, "下载文件失败,请重新下载！",true);
                     dispatchDownloadFailed();
