@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using CourseToPlatform;
+using CourseToPlatform.types;
 using Xunit;
 
 namespace Tests
@@ -122,6 +124,27 @@ namespace Tests
 
             Assert.Equal(new[] { "progress 10000", "submiting", "submitFailed" }, events);
             Assert.True(File.Exists(Uploaded));
+        }
+
+        [Fact]
+        public void ProgressFormSubmitsSameUserListOnEveryRun()
+        {
+            CDConfig.GetInstance().uploadUrl = "http://127.0.0.1:" + port + "/servlet/UploadCourseServlet";
+            CDConfig.GetInstance().submitUrl = "http://127.0.0.1:" + port + NetUtil.NET_PUBLISH_WEI_COURSE;
+            ProgressForm form = new ProgressForm();
+            form.courseType = CourseType.MINI_COURSE;
+            form.userList = "王五/13700000003";
+            form.uploadFilePath = Package(100);
+            form.upload = new UpLoadEngine();
+            form.upload.uploadPath = "/courses";
+            MethodInfo updateProgress = typeof(ProgressForm).GetMethod("updateProgress", BindingFlags.NonPublic | BindingFlags.Instance);
+            updateProgress.Invoke(form, null);
+            updateProgress.Invoke(form, null);
+
+            string[] submissions = Directory.GetFiles(server.SubmissionsFolder);
+            Assert.Equal(2, submissions.Length);
+            foreach (string submission in submissions)
+                Assert.Contains("userList=[{\"name\":\"王五\",\"mobile\":\"13700000003\"}]", File.ReadAllLines(submission));
         }
     }
 

@@ -335,12 +335,11 @@ namespace CourseToPlatform
                 upload.flexParams += "&coursePassword=" + coursePassword;
                 // The list is pairs "name/phone/name/phone"; each pair becomes one JSON object.
                 // "a/1/b/2" gives [{"name":"a","mobile":"1"},{"name":"b","mobile":"2"}].
+                string userJson = userList;
                 if (userList.Length > 0)
                 {
                     string[] users = userList.Split('/');
-                    // userList is overwritten with its JSON form, so a second run of this method
-                    // would split the JSON instead of the raw list.
-                    userList = "[";
+                    userJson = "[";
                     // An odd trailing name has no phone; the index throws and the catch skips it,
                     // which can leave a trailing comma before the closing bracket.
                     for (int i = 0; i < users.Length; i = i + 2)
@@ -351,18 +350,18 @@ namespace CourseToPlatform
                             string phone = users[i + 1];
                             string str = "{\"name\":\"" + name + "\",\"mobile\":\"" + phone + "\"}";
                             if (i + 1 == users.Length - 1)
-                                userList += str;
+                                userJson += str;
                             else
-                                userList = userList + str + ",";
+                                userJson = userJson + str + ",";
                         }
                         catch (Exception)
                         {
                         }
                     }
-                    userList += "]";
+                    userJson += "]";
                 }
 
-                upload.flexParams += "&userList=" + userList;
+                upload.flexParams += "&userList=" + userJson;
             }
             else//其他
             {
