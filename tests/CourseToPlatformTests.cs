@@ -29,7 +29,7 @@ namespace Tests
             server.Stop();
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -25,13 +25,9 @@ namespace Tests
         public DownLoadTests()
         {
             new Random(1).NextBytes(package);
-            for (int port = 18700; ; port++)
-            {
-                prefix = "http://127.0.0.1:" + port + "/";
-                listener.Prefixes.Clear();
-                listener.Prefixes.Add(prefix);
-                try { listener.Start(); break; } catch (HttpListenerException) { }
-            }
+            prefix = "http://127.0.0.1:" + UpLoadEngineTests.FreePort() + "/";
+            listener.Prefixes.Add(prefix);
+            listener.Start();
             new Thread(() =>
             {
                 try
