@@ -62,12 +62,36 @@ namespace Tests
             DownLoad download = new DownLoad(prefix + "upgrade.zip", false);
             download.localFile = file;
             int finished = 0;
+            List<int> progress = new List<int>();
+            download.updateProgressChanged += (s, e) => progress.Add(e.ProgressPercentage);
             download.downloadFinished += (s, e) => finished++;
             download.downloadFile();
 
             Assert.Equal(1, finished);
             Assert.Equal(package, File.ReadAllBytes(file));
             Assert.Equal(package.Length, download.totalFileSize);
+            Assert.All(progress, p => Assert.InRange(p, 0, 100));
+            Assert.Equal(100, progress.Last());
+        }
+
+        [Fact]
+        public void ResumeEndsWithWholeFile()
+        {
+            // This server ignores Range and sends the whole file; then the file is whole already.
+            string file = Path.Combine(TestDir.Create(), "upgrade.zip");
+            File.WriteAllBytes(file, package.Take(1000).ToArray());
+            int failed = 0, finished = 0;
+            for (int run = 0; run < 2; run++)
+            {
+                DownLoad download = new DownLoad(prefix + "upgrade.zip", false);
+                download.localFile = file;
+                download.downloadFailed += (s, e) => failed++;
+                download.downloadFinished += (s, e) => finished++;
+                MessageBoxes.Dismissed(download.downloadFile);
+                Assert.Equal(package, File.ReadAllBytes(file));
+            }
+            Assert.Equal(0, failed);
+            Assert.Equal(2, finished);
         }
 
         [Fact]
@@ -150,6 +174,33 @@ namespace Tests
             Assert.True(zip.IsStop);
             Assert.Single(Directory.GetFiles(Path.Combine(target, "sub")));
             Assert.Equal(1, finished);
+        }
+    }
+
+    public class FENRALIOFormTests
+    {
+        class Form : EvvoZa.Com.Evsavo.Controls.FENRALIOForm
+        {
+            public void Mouse(string what, int x, int y)
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+                if (what == "down") OnMouseDown(e);
+                else if (what == "move") OnMouseMove(e);
+                else OnMouseUp(e);
+            }
+        }
+
+        [Fact]
+        public void ClickOnTitleLeavesNoDragForLaterPress()
+        {
+            Form form = new Form();
+            form.Bounds = new System.Drawing.Rectangle(100, 100, 400, 300);
+            form.Mouse("down", 50, 15);
+            form.Mouse("up", 50, 15);
+            form.Mouse("down", 200, 150);
+            form.Mouse("move", 210, 160);
+            form.Mouse("up", 210, 160);
+            Assert.Equal(new System.Drawing.Point(100, 100), form.Location);
         }
     }
 

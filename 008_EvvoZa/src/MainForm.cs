@@ -191,8 +191,8 @@ namespace EvvoZa
                 {
                     lblStatus.Text = "正在下载更新...";
                     Console.WriteLine(percentage);
-                    progressBar.Value = (int)(percentage/100);
-                    lblFileSize.Text = string.Format("已下载 {0}MB / {1}MB", (download.downloadFileSize / 1024 / 1024).ToString("0.0"), (download.totalFileSize / 1024 / 1024).ToString("0.0"));
+                    progressBar.Value = (int)percentage;
+                    lblFileSize.Text = string.Format("已下载 {0}MB / {1}MB", (download.downloadFileSize / 1024f / 1024f).ToString("0.0"), (download.totalFileSize / 1024f / 1024f).ToString("0.0"));
 
                 }
                 else if (code == 1)

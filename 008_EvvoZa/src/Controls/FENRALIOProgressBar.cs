@@ -37,15 +37,18 @@ namespace EvvoZa.Controls
 
 
             // New Rectangle
-            g.FillRectangle(new SolidBrush(Color.FromArgb(255, 255, 255)), new Rectangle(0, 0, this.Width, this.Height));
+            using (SolidBrush white = new SolidBrush(Color.FromArgb(255, 255, 255)))
+                g.FillRectangle(white, new Rectangle(0, 0, this.Width, this.Height));
 
             Pen pen_3 = new Pen(backgroundColor, 1);
             g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
+            pen_3.Dispose();
 
             // Multiplies before dividing so small fractions are not truncated to zero. Example:
             // Width 205, Value 50, Maximum 100 gives 200 × 50 / 100 = 100 pixels. Maximum must not
             // be 0.
-            g.FillRectangle(new SolidBrush(backgroundColor), new Rectangle(2, 2, (this.Width - 5) * this.Value / this.Maximum, this.Height - 5));
+            using (SolidBrush fill = new SolidBrush(backgroundColor))
+                g.FillRectangle(fill, new Rectangle(2, 2, (this.Width - 5) * this.Value / this.Maximum, this.Height - 5));
             bufferedGraphics.Render(e.Graphics);
             g.Dispose();
             bufferedGraphics.Dispose();

@@ -71,6 +71,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                 // Width - 1 and Height - 1 because a 1-pixel pen outlines one pixel past the given
                 // size; this keeps the border inside the control.
                 g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
+                font.Dispose(); format_3.Dispose(); pen_3.Dispose();
             }
             else
             { 
@@ -84,6 +85,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                     g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0,this.Width,this.Height), format_3);
                     Pen pen_3 = new Pen(Color.FromArgb(153, 153, 153), 1);
                     g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
+                    font.Dispose(); format_3.Dispose(); pen_3.Dispose();
                 }
                 else
                 {
@@ -95,6 +97,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                     g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0, this.Width, this.Height), format_3);
                     Pen pen_3 = new Pen(Color.FromArgb(160, 160, 160), 1);
                     g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
+                    font.Dispose(); format_3.Dispose(); pen_3.Dispose();
                 }
             }
             // Copies the finished frame to the screen in one step; must come before the buffer is

@@ -210,6 +210,7 @@ namespace EvvoZa.Com.Evsavo.Controls
             // Default separator under the 25-pixel title strip; an override replaces it unless it
             // calls the base.
             g.DrawLine(pen_1, new Point(0, 25), new Point(this.Width, 25));
+            pen_1.Dispose();
         }
 
         /// <summary>
@@ -239,6 +240,7 @@ namespace EvvoZa.Com.Evsavo.Controls
             Font font_1 = new Font("微软雅黑", 10, System.Drawing.FontStyle.Regular);
             // Title starts at x 28, just right of the 16-pixel logo drawn from x 8.
             g.DrawString(this.Text, font_1, skin.TitleColor(), new Point(28, 3));
+            font_1.Dispose();
 
             if (STATUS_CLOSE_BUTTON_OVER)
             {
@@ -293,6 +295,7 @@ namespace EvvoZa.Com.Evsavo.Controls
             Pen pen_3 = new Pen(skin.BorderColor(), 1);
             // Width - 1 and Height - 1 keep the 1-pixel outline inside the form.
             g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
+            pen_3.Dispose();
 
             // 画背景图到窗体
             bufferedGraphics.Render(e.Graphics);
@@ -317,10 +320,12 @@ namespace EvvoZa.Com.Evsavo.Controls
             IsMouseDown = false;
             if (mouse != null)
             {
-                // An empty Region gives no bounds to apply; the form keeps its size and place.
+                // An empty Region gives no bounds to apply; the form keeps its size and place, and
+                // the action ends here so a later press elsewhere does not take it up.
                 if (mouse.Region.Width == 0 || mouse.Region.Height == 0)
                 {
                     ControlPaint.DrawReversibleFrame(Rectangle.Empty, Color.White, FrameStyle.Dashed);
+                    mouse = null;
                     return;
                 }
                 // Apply the pending bounds tracked by the action, then record them as the restore
@@ -604,7 +609,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                 //最大化
                 Size = new System.Drawing.Size(SystemInformation.WorkingArea.Width, SystemInformation.WorkingArea.Height);
 
-                Location = new System.Drawing.Point(0, 0);
+                Location = SystemInformation.WorkingArea.Location;
                 this.Invalidate();
             }
             else

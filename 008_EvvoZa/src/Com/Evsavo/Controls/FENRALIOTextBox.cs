@@ -25,7 +25,7 @@ namespace EvvoZa.Com.Evsavo.Controls
 
         private Color _BorderColor = Color.FromArgb(160, 160, 160);
 
-        private Color _HotColor = Color.FromArgb(160, 160, 160);
+        private Color _HotColor = Color.FromArgb(51, 94, 168);
 
         private bool _IsMouseOver = false;
 
@@ -163,6 +163,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                     // Width - 1 and Height - 1 because a one-pixel pen rectangle covers Width + 1
                     // pixels, which would put the right and bottom edges outside the window.
                     g.DrawRectangle(p, 0, 0, this.Width - 1, this.Height - 1);
+                    g.Dispose();
                     p.Dispose();
                 }
                 m.Result = IntPtr.Zero;

@@ -122,6 +122,10 @@ namespace EvvoZa.Com.Evsavo.IO
     
                     using (WebResponse myWebResponse = myHttpWebRequest.GetResponse())
                     {
+                        // A server that ignores the Range header answers 200 with the whole file,
+                        // which then replaces the part already on disk instead of following it.
+                        if (receivedLength > 0 && ((HttpWebResponse)myWebResponse).StatusCode != HttpStatusCode.PartialContent)
+                            localStream.SetLength(0);
                         using (Stream stream = myWebResponse.GetResponseStream())
                         {
                             byte[] buffer = new byte[bufferSize]; // 1K buffer                
@@ -150,6 +154,8 @@ namespace EvvoZa.Com.Evsavo.IO
                 }
                 else
                 {
+                    // The file on disk is already whole; the size check below compares its length.
+                    downloadFileLength = receivedLength;
                     updateDownloadProgress(100);
                 }
             }
@@ -215,11 +221,11 @@ namespace EvvoZa.Com.Evsavo.IO
                 {
                     // Post runs the handler through the context captured by the AsyncOperation.
                     // Without operation, handlers run on the downloading thread.
-                    operation.Post(onDownloadProgressChanged, percentage * 100);
+                    operation.Post(onDownloadProgressChanged, percentage);
                 }
                 else
                 {
-                    onDownloadProgressChanged(percentage * 100);
+                    onDownloadProgressChanged(percentage);
                 }
             }
             catch (Exception ex)
