@@ -156,6 +156,8 @@ namespace CDDocument
             
 
             stopThread = false;
+            // A reused instance starts again from empty bars.
+            current = 0f; total = 100f; allCurrent = 0f; allTotal = 0f;
 
             lblTotalValue.Width = 0;
             lblCurrentValue.Width = 0;
@@ -175,7 +177,7 @@ namespace CDDocument
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             // Blocks until OnWorkCompleted sets DialogResult.
-            return this.ShowDialog();
+            return this.ShowDialog(onwer);
         }
 
         object result;

@@ -132,7 +132,7 @@ namespace CDDocument
             if (STAThread)
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            return this.ShowDialog();
+            return this.ShowDialog(onwer);
         }
       
 
@@ -158,7 +158,7 @@ namespace CDDocument
             if (STAThread)
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            return this.ShowDialog();
+            return this.ShowDialog(onwer);
         }
 
 

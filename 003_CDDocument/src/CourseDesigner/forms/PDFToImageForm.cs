@@ -145,13 +145,14 @@ namespace CourseDesigner.forms
             {
                 Console.WriteLine( string.Format( "PDF文档共{0}页面，正在为您转换第{1}个页面，请稍等...", total, current ) );
 
-                // This runs on the thread the native export calls back on, so it only stores the
-                // counts. timer_Tick shows them on the UI thread.
-                totalPages = total;
-                currentPage = current;
-
                 //生成文件名，并存放到list中。用于显示转换后的文档。
                 list.Add( fileNameFormat + string.Format( "{0}.jpg", current.ToString( "0000" ) ) );
+
+                // This runs on the thread the native export calls back on, so it only stores the
+                // counts. timer_Tick shows them on the UI thread; they are stored after the name,
+                // so the window closes only once the last name is in list.
+                totalPages = total;
+                currentPage = current;
             }
             catch( Exception ex )
             {

@@ -153,10 +153,11 @@ namespace CourseDesigner.forms
             catch( Exception ex )
             {
                 CDCore.utils.MsgUtil.ShowInfo( "PPT文档转为图片需要安装Office 2003及以上版本！" );
-                Close();
+                // This runs on the conversion thread; the form is closed on its own thread.
+                Invoke( new MethodInvoker( Close ) );
                 return;
             }
-            Presentation presentation;
+            Presentation presentation = null;
             try
             {
                 // The presentation is opened read-only, untitled and without a window.
@@ -171,11 +172,12 @@ namespace CourseDesigner.forms
                 int i = 0;
                 foreach( Slide slider in presentation.Slides )
                 {
-                    // i counts from 1, so the last slide reports i == totalPages.
+                    // i counts from 1. Before its export a slide reports the i - 1 slides already
+                    // written, so no report inside the loop closes the window.
                     i = i + 1;
                     Object[] parameters = new Object[]
                     {
-                        i, //当前：索引页面，这里也是当前页面。
+                        i - 1, //当前：已导出的页面数。
                         totalPages, //总数：与数组长度相同。
                         string.Format( "PPT文档共{0}页面，正在为您转换第{1}个页面，请稍等...", totalPages, i )
                     };
@@ -187,9 +189,9 @@ namespace CourseDesigner.forms
                     slider.Export( Path.Combine( dest, newFileName ), "png", 0, 0 );
                 }
 
-                presentation.Close();
-                appPPT.Quit();
-                GC.Collect();
+                // Every slide is written: current equal to total closes the window, also for a
+                // presentation without slides.
+                Invoke( display, new Object[] { totalPages, totalPages, string.Format( "PPT文档共{0}页面，正在为您转换第{1}个页面，请稍等...", totalPages, i ) } );
             }
             catch( Exception ex )
             {
@@ -200,6 +202,14 @@ namespace CourseDesigner.forms
                     100, 100, "转换出错，窗口将关闭，请稍等..."
                 };
                 Invoke( display, parameters );
+            }
+            finally
+            {
+                // Also after a failed open or export, so no hidden PowerPoint stays running.
+                if( presentation != null )
+                    presentation.Close();
+                appPPT.Quit();
+                GC.Collect();
             }
         }
 
