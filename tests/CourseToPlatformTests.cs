@@ -148,6 +148,18 @@ namespace Tests
         }
     }
 
+    public class FileUtilTests
+    {
+        [Fact]
+        public void LengthOfFileOpenForWritingElsewhere()
+        {
+            string file = Path.Combine(TestDir.Create(), "course.zip");
+            File.WriteAllBytes(file, new byte[1234]);
+            using (new FileStream(file, FileMode.Open, FileAccess.Write, FileShare.Read))
+                Assert.Equal(1234, FileUtil.GetFileLength(file));
+        }
+    }
+
     public class CDConfigTests
     {
         [Fact]

@@ -10,7 +10,8 @@ namespace CourseToPlatform
         public static long GetFileLength(String path) {
             if (!File.Exists(path))
                 return 0;
-            FileStream inBuffer = new FileStream(path, FileMode.Open);
+            // Read access only, shared, so a read-only file or one another program writes opens too.
+            FileStream inBuffer = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             long length = inBuffer.Length;
             inBuffer.Close();
             return length;

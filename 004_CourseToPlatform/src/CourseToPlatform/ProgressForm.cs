@@ -90,9 +90,8 @@ namespace CourseToPlatform
         {
             Point newPoint = this.PointToScreen(e.Location);
             if (!isInMove) return;
-            // Movement along only one axis is ignored, so purely horizontal or vertical drags do
-            // not move the form.
-            if (newPoint.X == this.oldPoint.X || newPoint.Y == this.oldPoint.Y) return;
+            // Only a move that changes neither axis is ignored; straight drags move the form too.
+            if (newPoint.X == this.oldPoint.X && newPoint.Y == this.oldPoint.Y) return;
             this.Location = new Point(this.Location.X + newPoint.X - this.oldPoint.X, this.Location.Y + newPoint.Y - this.oldPoint.Y);
             oldPoint = newPoint;
         }
@@ -166,7 +165,7 @@ namespace CourseToPlatform
         {
             //画背景
             SolidBrush brush = new SolidBrush(Color.FromArgb(255, 229, 229, 229));
-            e.Graphics.FillRectangle(brush, new Rectangle(0, 0, e.ClipRectangle.Width, e.ClipRectangle.Height));
+            e.Graphics.FillRectangle(brush, new Rectangle(0, 0, ClientRectangle.Width, ClientRectangle.Height));
             brush.Dispose();
 
             //画边框
@@ -194,7 +193,7 @@ namespace CourseToPlatform
                     sc = colors[2];
                 }
                 SolidBrush brush_1 = new SolidBrush(sc);
-                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, e.ClipRectangle.Width, Convert.ToInt32(e.ClipRectangle.Height * (1 - (percentage / 100.0f)))));
+                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
                 brush_1.Dispose();
 
                 drawPercentage(e);
@@ -237,7 +236,7 @@ namespace CourseToPlatform
                     sc = colors[2];
                 }
                 SolidBrush brush_1 = new SolidBrush(sc);
-                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, e.ClipRectangle.Width, Convert.ToInt32(e.ClipRectangle.Height * (1 - (percentage / 100.0f)))));
+                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
                 brush_1.Dispose();
 
                 drawPercentage(e);
@@ -246,7 +245,7 @@ namespace CourseToPlatform
 
         private void DrawStateText(PaintEventArgs e, Image image)
         {
-            e.Graphics.DrawImage(image, (e.ClipRectangle.Width - image.Width) / 2, (e.ClipRectangle.Height - image.Height) / 2, image.Width, image.Height);
+            e.Graphics.DrawImage(image, (ClientRectangle.Width - image.Width) / 2, (ClientRectangle.Height - image.Height) / 2, image.Width, image.Height);
         }
         /// <summary>
         /// 绘制进度
@@ -255,17 +254,19 @@ namespace CourseToPlatform
         private void drawPercentage(PaintEventArgs e)
         {
             SolidBrush brush = new SolidBrush(Color.FromArgb(255, 192, 192, 192));
-            e.Graphics.DrawImage(imagePercentageBG, (e.ClipRectangle.Width - imagePercentageBG.Width) / 2, (e.ClipRectangle.Height - imagePercentageBG.Height) / 2, imagePercentageBG.Width, imagePercentageBG.Height);
+            e.Graphics.DrawImage(imagePercentageBG, (ClientRectangle.Width - imagePercentageBG.Width) / 2, (ClientRectangle.Height - imagePercentageBG.Height) / 2, imagePercentageBG.Width, imagePercentageBG.Height);
             int boxlength = 16;
             // Flooring here also writes back into the field, so the stored percentage loses its
             // fraction after each paint.
             percentage = Convert.ToInt16(Math.Floor(percentage));
             // Single-digit values are shifted less to the left than two- or three-digit ones so
             // the text stays roughly centred over the background image.
+            Font font = new Font("Times New Roman", boxlength, FontStyle.Regular);
             if (percentage < 10)
-                e.Graphics.DrawString(percentage.ToString("0") + "%", new Font("Times New Roman", boxlength, FontStyle.Regular), brush, new Point(e.ClipRectangle.Width / 2 - boxlength, e.ClipRectangle.Height / 2 - Convert.ToInt32(boxlength)));
+                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - boxlength, ClientRectangle.Height / 2 - Convert.ToInt32(boxlength)));
             else
-                e.Graphics.DrawString(percentage.ToString("0") + "%", new Font("Times New Roman", boxlength, FontStyle.Regular), brush, new Point(e.ClipRectangle.Width / 2 - Convert.ToInt16(boxlength * 1.5), e.ClipRectangle.Height / 2 - Convert.ToInt32(boxlength)));
+                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - Convert.ToInt16(boxlength * 1.5), ClientRectangle.Height / 2 - Convert.ToInt32(boxlength)));
+            font.Dispose();
             brush.Dispose();
         }
 
@@ -327,12 +328,11 @@ namespace CourseToPlatform
             upload.submitUrl = CDConfig.GetInstance().submitUrl;
             if (courseType == CourseType.MINI_COURSE)
             {//微课
-                // Values are joined without URL encoding, so a name or remark containing & or =
-                // changes the parameter list.
-                upload.flexParams = "&courseName=" + this.courseName + "&typeId=" + this.typeId + "&courseId=" + this.projectId + "&userId=" + this.userId + "&remark=" + this.remark + "&fileSize=" + this.fileSize + "&courseType=" + courseType;
+                // The texts are URL encoded, so a name or remark containing & or = stays one value.
+                upload.flexParams = "&courseName=" + Uri.EscapeDataString(this.courseName) + "&typeId=" + this.typeId + "&courseId=" + this.projectId + "&userId=" + this.userId + "&remark=" + Uri.EscapeDataString(this.remark) + "&fileSize=" + this.fileSize + "&courseType=" + courseType;
                 upload.flexParams += "&validateType=" + validateType;
                 upload.flexParams += "&courseType=" + courseType;
-                upload.flexParams += "&coursePassword=" + coursePassword;
+                upload.flexParams += "&coursePassword=" + Uri.EscapeDataString(coursePassword);
                 // The list is pairs "name/phone/name/phone"; each pair becomes one JSON object.
                 // "a/1/b/2" gives [{"name":"a","mobile":"1"},{"name":"b","mobile":"2"}].
                 string userJson = userList;
@@ -340,8 +340,8 @@ namespace CourseToPlatform
                 {
                     string[] users = userList.Split('/');
                     userJson = "[";
-                    // An odd trailing name has no phone; the index throws and the catch skips it,
-                    // which can leave a trailing comma before the closing bracket.
+                    // An odd trailing name has no phone; the index throws and the catch skips it, so
+                    // the pair before it is the last one and takes no comma.
                     for (int i = 0; i < users.Length; i = i + 2)
                     {
                         try
@@ -349,7 +349,7 @@ namespace CourseToPlatform
                             string name = users[i];
                             string phone = users[i + 1];
                             string str = "{\"name\":\"" + name + "\",\"mobile\":\"" + phone + "\"}";
-                            if (i + 1 == users.Length - 1)
+                            if (i + 1 >= users.Length - 2)
                                 userJson += str;
                             else
                                 userJson = userJson + str + ",";
@@ -361,11 +361,11 @@ namespace CourseToPlatform
                     userJson += "]";
                 }
 
-                upload.flexParams += "&userList=" + userJson;
+                upload.flexParams += "&userList=" + Uri.EscapeDataString(userJson);
             }
             else//其他
             {
-                upload.flexParams = "&courseName=" + this.courseName + "&typeId=" + this.typeId + "&courseId=" + this.projectId + "&userId=" + this.userId + "&remark=" + this.remark + "&fileSize=" + this.fileSize + "&courseType=" + courseType;
+                upload.flexParams = "&courseName=" + Uri.EscapeDataString(this.courseName) + "&typeId=" + this.typeId + "&courseId=" + this.projectId + "&userId=" + this.userId + "&remark=" + Uri.EscapeDataString(this.remark) + "&fileSize=" + this.fileSize + "&courseType=" + courseType;
             }
             upload.breakUpLoadFile(uploadFilePath, 51200);
         }
@@ -421,8 +421,8 @@ namespace CourseToPlatform
                 }
                 listData.Add((byte)myRandom.Next(256));
                 // Engine progress arrives in the range 0 to 10000 for this scaling to give 0 to
-                // 100; with 5000 this stores 50. COMPLETE never reaches this line, so its value of
-                // 100 would become 1 if it did.
+                // 100; with 5000 this stores 50. The other events pass the stored value times 100.
+                // COMPLETE never reaches this line, so its value of 100 would become 1 if it did.
                 percentage = percent / 100.0f;
                 this.Invalidate();
             }
@@ -441,7 +441,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = FAILED;
             this.Invoke(display, obj);
         }
@@ -455,6 +455,8 @@ namespace CourseToPlatform
             {
                 // Hidden on the UI thread; this handler runs on the upload thread.
                 this.Invoke(new MethodInvoker(this.Hide));
+                // The engine has closed the package; the copy goes, as after COMPLETE.
+                deleteUploadFile();
                 MessageBox.Show("上传成功");
                 Environment.Exit(0);
                 System.Windows.Forms.Application.Exit();
@@ -468,7 +470,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = PAUSE;
             this.Invoke(display, obj);
         }
@@ -476,7 +478,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = PROGRESS;
             this.Invoke(display, obj);
         }
@@ -492,7 +494,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = FAILED;
             this.Invoke(display, obj);
             // The message box is raised after Invoke returns, so it runs on the upload thread and
@@ -503,7 +505,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = FAILED;
             this.Invoke(display, obj);
             MessageBox.Show("课件包重命名失败！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -512,7 +514,7 @@ namespace CourseToPlatform
         {
             if (upload.IsStopUpload) return;
             object[] obj = new object[2];
-            obj[0] = percentage;
+            obj[0] = percentage * 100;
             obj[1] = SUBMITING;
             this.Invoke(display, obj);
         }

@@ -24,12 +24,13 @@ namespace ZennoVio.Com.Evsavo.Utils
         /// </summary>
         public static Boolean encodeDecodeFile(String sourceFile, String desFile)
         {
-            FileStream inBuffer = new FileStream(sourceFile, FileMode.Open);
-
-            long length = inBuffer.Length;
-            byte[] buffer = new byte[length];
-            inBuffer.Read(buffer, 0, (int)length);
-            inBuffer.Close();
+            byte[] buffer;
+            using (FileStream inBuffer = new FileStream(sourceFile, FileMode.Open))
+            {
+                long length = inBuffer.Length;
+                buffer = new byte[length];
+                inBuffer.Read(buffer, 0, (int)length);
+            }
 
             buffer = encodeDecode(buffer);
 
