@@ -88,6 +88,8 @@ namespace Tests
 
             events.VideoOutEvents -= first;
             Assert.Equal(new[] { 2 }, connectionPoint.Sinks.Keys);
+            ((IDisposable)events).Dispose();
+            Assert.Empty(connectionPoint.Sinks);
         }
     }
 }

@@ -227,9 +227,45 @@ namespace PMCapLib
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(pContainer));
         }
         
+        /// <summary>
+        /// Unadvises every sink helper still advised and releases the connection point. A failure
+        /// here is ignored, as a finalizer must not throw.
+        /// </summary>
+        ~@_DPMCapEvents_EventProvider()
+        {
+            bool lockTaken = false;
+            try
+            {
+                System.Threading.Monitor.Enter(this, ref lockTaken);
+                if ((this.m_ConnectionPoint != null))
+                {
+                    System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint = this.m_ConnectionPoint;
+                    System.Collections.ArrayList helpers = this.m_aEventSinkHelpers;
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                    foreach (PMCapLib._DPMCapEvents_SinkHelper helper in helpers)
+                    {
+                        connectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(connectionPoint);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                if (lockTaken)
+                {
+                    System.Threading.Monitor.Exit(this);
+                }
+            }
+        }
+
         public void Dispose()
         {
-            // C# does not allow a direct call to Finalize, so it is run through reflection.
+            // C# does not allow a direct call to Finalize, so the finalizer above is run through
+            // reflection.
             this.GetType().GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
             System.GC.SuppressFinalize(this);
         }
