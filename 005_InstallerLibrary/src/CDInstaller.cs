@@ -52,10 +52,11 @@ namespace InstallerLibrary
         public void Serialize(object obj, string path, string fileName)
         {
             // File.Create overwrites any state file left by an earlier install.
-            Stream stream = File.Create(Path.Combine(path, fileName));
-            BinaryFormatter bf = new BinaryFormatter();
-            bf.Serialize(stream, obj);
-            stream.Close();
+            using (Stream stream = File.Create(Path.Combine(path, fileName)))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                bf.Serialize(stream, obj);
+            }
         }
 
         #endregion
