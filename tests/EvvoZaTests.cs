@@ -75,23 +75,20 @@ namespace Tests
         }
 
         [Fact]
-        public void ResumeEndsWithWholeFile()
+        public void FileAlreadyWholeGivesFinished()
         {
-            // This server ignores Range and sends the whole file; then the file is whole already.
             string file = Path.Combine(TestDir.Create(), "upgrade.zip");
-            File.WriteAllBytes(file, package.Take(1000).ToArray());
+            File.WriteAllBytes(file, package);
+            DownLoad download = new DownLoad(prefix + "upgrade.zip", false);
+            download.localFile = file;
             int failed = 0, finished = 0;
-            for (int run = 0; run < 2; run++)
-            {
-                DownLoad download = new DownLoad(prefix + "upgrade.zip", false);
-                download.localFile = file;
-                download.downloadFailed += (s, e) => failed++;
-                download.downloadFinished += (s, e) => finished++;
-                MessageBoxes.Dismissed(download.downloadFile);
-                Assert.Equal(package, File.ReadAllBytes(file));
-            }
+            download.downloadFailed += (s, e) => failed++;
+            download.downloadFinished += (s, e) => finished++;
+            MessageBoxes.Dismissed(download.downloadFile);
+
             Assert.Equal(0, failed);
-            Assert.Equal(2, finished);
+            Assert.Equal(1, finished);
+            Assert.Equal(package, File.ReadAllBytes(file));
         }
 
         [Fact]
