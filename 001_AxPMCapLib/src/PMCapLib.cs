@@ -70,8 +70,7 @@ namespace AxPMCapLib
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetAudioRecDevices", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string ret = this.ocx.GetAudioRecDevices();
-            return ret;
+            return this.ocx.GetAudioRecDevices();
         }
         
         public virtual void SetDefaultAudioRecDevice(int nIndex)
@@ -98,8 +97,7 @@ namespace AxPMCapLib
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("GetRecVolume", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int ret = this.ocx.GetRecVolume();
-            return ret;
+            return this.ocx.GetRecVolume();
         }
         
         public virtual void SetRecVolume(int nVolume)
@@ -151,8 +149,7 @@ namespace AxPMCapLib
             {
                 throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("fix_GetRect", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string ret = this.ocx.fix_GetRect();
-            return ret;
+            return this.ocx.fix_GetRect();
         }
         
         /// <summary>

@@ -56,8 +56,7 @@ namespace AxScreenRecLib
             }
             // The control's return value is passed back unchanged, and its meaning is defined by
             // the control.
-            int _lresult = this.ocx.StartRecord(szFlvFile);
-            return _lresult;
+            return this.ocx.StartRecord(szFlvFile);
         }
         
         public virtual void StopRecord()

@@ -10,7 +10,7 @@ namespace PMCapLib
     /// Keeps one sink helper and one connection-point subscription per added handler. The
     /// connection point is looked up lazily and released again when the last helper is removed.
     /// </summary>
-    internal sealed class @_DPMCapEvents_EventProvider : PMCapLib._DPMCapEvents_Event, System.IDisposable
+    internal sealed class _DPMCapEvents_EventProvider : PMCapLib._DPMCapEvents_Event, System.IDisposable
     {
         private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
         
@@ -221,7 +221,7 @@ namespace PMCapLib
             remove { this.remove_AudioOutEvent(value); }
         }
 
-        public @_DPMCapEvents_EventProvider(object pContainer)
+        public _DPMCapEvents_EventProvider(object pContainer)
         {
             // The cast throws if the object does not implement IConnectionPointContainer.
             this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(pContainer));
@@ -231,7 +231,7 @@ namespace PMCapLib
         /// Unadvises every sink helper still advised and releases the connection point. A failure
         /// here is ignored, as a finalizer must not throw.
         /// </summary>
-        ~@_DPMCapEvents_EventProvider()
+        ~_DPMCapEvents_EventProvider()
         {
             bool lockTaken = false;
             try

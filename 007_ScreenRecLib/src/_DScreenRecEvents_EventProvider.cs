@@ -23,7 +23,7 @@ namespace ScreenRecLib
 				0xAB, 0x78, 0x22, 0x4D, 0x82, 0xBE, 0xF1, 0x9F });
 			// A failing HRESULT surfaces as an exception here, leaving the sink list unset.
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmpGUID, out pCP);
-			m_ConnectionPoint = (IConnectionPoint )pCP;
+			m_ConnectionPoint = pCP;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
