@@ -151,7 +151,7 @@ namespace CDDocument
             }
         }
 
-        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window onwer, string title, string label, string allLabel)
+        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window owner, string title, string label, string allLabel)
         {
             
 
@@ -177,7 +177,7 @@ namespace CDDocument
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             // Blocks until OnWorkCompleted sets DialogResult.
-            return this.ShowDialog(onwer);
+            return this.ShowDialog(owner);
         }
 
         object result;
@@ -324,7 +324,8 @@ namespace CDDocument
 
 
         /// <summary>
-        /// Runs on the UI thread. Invalidate leads to frmMain_Paint, which resizes the bars.
+        /// Runs on the UI thread. Invalidate leads to AsyncWorking2ProgressForm_Paint, which resizes
+        /// the bars.
         /// </summary>
         void OnProgressChangeHandler(object target)
         {
@@ -415,7 +416,7 @@ namespace CDDocument
         }
 
 
-        private void frmMain_Paint(object sender, PaintEventArgs e)
+        private void AsyncWorking2ProgressForm_Paint(object sender, PaintEventArgs e)
         {
             try
             {
@@ -451,7 +452,7 @@ namespace CDDocument
             }
         }
 
-        private void AsyncWorkingForm_Load(object sender, EventArgs e)
+        private void AsyncWorking2ProgressForm_Load(object sender, EventArgs e)
         {
             this.Width = 356;
             this.Height = 113;
@@ -610,8 +611,8 @@ namespace CDDocument
             this.Name = "AsyncWorking2ProgressForm";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Load += new System.EventHandler(this.AsyncWorkingForm_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMain_Paint);
+            this.Load += new System.EventHandler(this.AsyncWorking2ProgressForm_Load);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.AsyncWorking2ProgressForm_Paint);
             ((System.ComponentModel.ISupportInitialize)(this.closeButton)).EndInit();
             this.ResumeLayout(false);
 

@@ -116,7 +116,7 @@ namespace CDDocument
         /// Hides the close button. Use the overload with showCloseButton to let the user raise
         /// stopThread.
         /// </summary>
-        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window onwer, string title, string label)
+        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window owner, string title, string label)
         {
             closeButton.Visible = false;
 
@@ -132,7 +132,7 @@ namespace CDDocument
             if (STAThread)
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            return this.ShowDialog(onwer);
+            return this.ShowDialog(owner);
         }
       
 
@@ -144,7 +144,7 @@ namespace CDDocument
         }
 
 
-        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window onwer, string title, string label, bool showCloseButton)
+        public System.Windows.Forms.DialogResult ShowDialog(IWin32Window owner, string title, string label, bool showCloseButton)
         {
             closeButton.Visible = showCloseButton;
 
@@ -158,7 +158,7 @@ namespace CDDocument
             if (STAThread)
                 thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            return this.ShowDialog(onwer);
+            return this.ShowDialog(owner);
         }
 
 
@@ -330,7 +330,7 @@ namespace CDDocument
         }
 
 
-        private void frmMain_Paint(object sender, PaintEventArgs e)
+        private void AsyncWorkingForm_Paint(object sender, PaintEventArgs e)
         {
             try
             {
@@ -483,7 +483,7 @@ namespace CDDocument
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Load += new System.EventHandler(this.AsyncWorkingForm_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMain_Paint);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.AsyncWorkingForm_Paint);
             ((System.ComponentModel.ISupportInitialize)(this.closeButton)).EndInit();
             this.ResumeLayout(false);
 

@@ -34,7 +34,7 @@ namespace CourseDesigner.forms
         [DllImport("PDFToX.dll", EntryPoint = "ExportIMG")]
         private static extern int ExportIMG(int hPDF, string szDir, string szPrefix, int nFormatA, int dpiX, int dpiY, int nFrom, int nTo, updateFormDisplay pfun);
 
-        [DllImport("PDFtoX.dll", EntryPoint = "SetRCPath" )]
+        [DllImport("PDFToX.dll", EntryPoint = "SetRCPath" )]
         private static extern int SetRCPath(string rcPath);
         #endregion
 
@@ -73,14 +73,14 @@ namespace CourseDesigner.forms
             this.resolution = resolution;
 
             //后台线程转文档为图片格式。
-            formatChangeThread = new Thread( ayncConvertToImages );
+            formatChangeThread = new Thread( asyncConvertToImages );
             formatChangeThread.Start();
 
             //定时显示转换进度
             timer.Start();
         }
 
-        private void ayncConvertToImages()
+        private void asyncConvertToImages()
         {
             try
             {

@@ -98,11 +98,11 @@ namespace CourseDesigner.forms
             this.dest = dest;
 
             //后台线程转文档为图片格式。
-            formatChangeThread = new Thread( ayncConvertToImages );
+            formatChangeThread = new Thread( asyncConvertToImages );
             formatChangeThread.Start();
         }
 
-        private void ayncConvertToImages()
+        private void asyncConvertToImages()
         {
             try
             {
@@ -170,7 +170,7 @@ namespace CourseDesigner.forms
                 list = new List<string>();
                 int totalPages = presentation.Slides.Count;
                 int i = 0;
-                foreach( Slide slider in presentation.Slides )
+                foreach( Slide slide in presentation.Slides )
                 {
                     // i counts from 1. Before its export a slide reports the i - 1 slides already
                     // written, so no report inside the loop closes the window.
@@ -186,7 +186,7 @@ namespace CourseDesigner.forms
                     //生成常见的png格式图片文件。
                     String newFileName = StringUtil.NewGUID() + ".png";
                     list.Add( newFileName );
-                    slider.Export( Path.Combine( dest, newFileName ), "png", 0, 0 );
+                    slide.Export( Path.Combine( dest, newFileName ), "png", 0, 0 );
                 }
 
                 // Every slide is written: current equal to total closes the window, also for a
