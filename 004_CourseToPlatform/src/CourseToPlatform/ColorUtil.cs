@@ -40,9 +40,9 @@ namespace CourseToPlatform
             }
 
             // Convert  HSB to RGB.
-            float h = (float)hue / 239f;
-            float s = (float)sat / 240f;
-            float brightness = (float)bri / 240f;
+            float h = hue / 239f;
+            float s = sat / 240f;
+            float brightness = bri / 240f;
             float red = 0f;
             float green = 0f;
             float blue = 0f;
@@ -55,7 +55,7 @@ namespace CourseToPlatform
             }
             else if (s == 0.0f)
             {
-                red = green = blue = (float)brightness;
+                red = green = blue = brightness;
             }
             else
             {

@@ -99,11 +99,11 @@ namespace CourseToPlatform
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "波行图";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.frmMain_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmMain_Paint);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.topPanel_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.topPanel_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.topPanel_MouseUp);
+            this.Load += new System.EventHandler(this.ProgressForm_Load);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.ProgressForm_Paint);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ProgressForm_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ProgressForm_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ProgressForm_MouseUp);
             this.contextMenu.ResumeLayout(false);
             this.ResumeLayout(false);
         }

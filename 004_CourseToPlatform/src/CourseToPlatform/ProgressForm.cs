@@ -80,13 +80,13 @@ namespace CourseToPlatform
             InitializeComponent();
         }
 
-        private void topPanel_MouseDown(object sender, MouseEventArgs e)
+        private void ProgressForm_MouseDown(object sender, MouseEventArgs e)
         {
             this.isInMove = true;
             oldPoint = this.PointToScreen(e.Location);
         }
 
-        private void topPanel_MouseMove(object sender, MouseEventArgs e)
+        private void ProgressForm_MouseMove(object sender, MouseEventArgs e)
         {
             Point newPoint = this.PointToScreen(e.Location);
             if (!isInMove) return;
@@ -95,7 +95,7 @@ namespace CourseToPlatform
             this.Location = new Point(this.Location.X + newPoint.X - this.oldPoint.X, this.Location.Y + newPoint.Y - this.oldPoint.Y);
             oldPoint = newPoint;
         }
-        private void topPanel_MouseUp(object sender, MouseEventArgs e)
+        private void ProgressForm_MouseUp(object sender, MouseEventArgs e)
         {
             this.isInMove = false;
         }
@@ -105,7 +105,7 @@ namespace CourseToPlatform
             if (File.Exists(uploadFilePath))
                 File.Delete(uploadFilePath);
         }
-        private void frmMain_Load(object sender, EventArgs e)
+        private void ProgressForm_Load(object sender, EventArgs e)
         {
             // Without this file the package copy is removed and the app exits before any upload
             // starts.
@@ -161,7 +161,7 @@ namespace CourseToPlatform
             this.Invalidate();
         }
 
-        private void frmMain_Paint(object sender, PaintEventArgs e)
+        private void ProgressForm_Paint(object sender, PaintEventArgs e)
         {
             //画背景
             SolidBrush brush = new SolidBrush(Color.FromArgb(255, 229, 229, 229));
@@ -174,7 +174,6 @@ namespace CourseToPlatform
             e.Graphics.DrawImage(qrcodeImage, 5, 5, 250, 250);
             if (this.state == PROGRESS)//正在上传
             {
-                float h2 = 1 - (percentage / 100.0f);
                 //画变化区
                 Color sc = Color.Gray;
                 // Colour bands by percentage: below 33 the first colour, below 66 the second,
@@ -192,9 +191,9 @@ namespace CourseToPlatform
                 {
                     sc = colors[2];
                 }
-                SolidBrush brush_1 = new SolidBrush(sc);
-                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
-                brush_1.Dispose();
+                SolidBrush coverBrush = new SolidBrush(sc);
+                e.Graphics.FillRectangle(coverBrush, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
+                coverBrush.Dispose();
 
                 drawPercentage(e);
             }
@@ -220,7 +219,6 @@ namespace CourseToPlatform
             {
                 // States other than the named ones, including the empty initial state, paint like
                 // a running upload so the form shows the cover from first paint.
-                float h2 = 1 - (percentage / 100.0f);
                 //画变化区
                 Color sc = Color.Gray;
                 if (percentage < 33)
@@ -235,9 +233,9 @@ namespace CourseToPlatform
                 {
                     sc = colors[2];
                 }
-                SolidBrush brush_1 = new SolidBrush(sc);
-                e.Graphics.FillRectangle(brush_1, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
-                brush_1.Dispose();
+                SolidBrush coverBrush = new SolidBrush(sc);
+                e.Graphics.FillRectangle(coverBrush, new Rectangle(0, 0, ClientRectangle.Width, Convert.ToInt32(ClientRectangle.Height * (1 - (percentage / 100.0f)))));
+                coverBrush.Dispose();
 
                 drawPercentage(e);
             }
@@ -263,9 +261,9 @@ namespace CourseToPlatform
             // the text stays roughly centred over the background image.
             Font font = new Font("Times New Roman", boxlength, FontStyle.Regular);
             if (percentage < 10)
-                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - boxlength, ClientRectangle.Height / 2 - Convert.ToInt32(boxlength)));
+                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - boxlength, ClientRectangle.Height / 2 - boxlength));
             else
-                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - Convert.ToInt16(boxlength * 1.5), ClientRectangle.Height / 2 - Convert.ToInt32(boxlength)));
+                e.Graphics.DrawString(percentage.ToString("0") + "%", font, brush, new Point(ClientRectangle.Width / 2 - Convert.ToInt16(boxlength * 1.5), ClientRectangle.Height / 2 - boxlength));
             font.Dispose();
             brush.Dispose();
         }
