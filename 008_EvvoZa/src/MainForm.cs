@@ -14,11 +14,11 @@ namespace EvvoZa
     public partial class MainForm : FENRALIOForm
     {
         public delegate void DownloadProgress(int code, float percentage, string value);
-        private DownloadProgress downloadFile;
+        private DownloadProgress downloadProgress;
         private Thread downloadThread = null;
 
         public delegate void InstallProgress(int code, float percentage, string value);
-        private InstallProgress installer = null;
+        private InstallProgress installProgress = null;
         private Thread installerThread = null;
 
         private string downloadFileUrl = "";
@@ -47,7 +47,7 @@ namespace EvvoZa
 
                 this.Location = new Point(SystemInformation.WorkingArea.Width - this.Width, SystemInformation.WorkingArea.Height - this.Height);
 
-                downloadFile = new DownloadProgress(updateDownloadProgress);
+                downloadProgress = new DownloadProgress(updateDownloadProgress);
 
                 downloadThread = new Thread(new ThreadStart(DoStartDownload));
                 downloadThread.Start();
@@ -123,7 +123,7 @@ namespace EvvoZa
                     object[] downloadStatus = new object[] { 2, 100, "" };
 
                     if (!this.IsDisposed)
-                        this.Invoke(downloadFile, downloadStatus);
+                        this.Invoke(downloadProgress, downloadStatus);
                 }
                 else
                 {
@@ -132,7 +132,7 @@ namespace EvvoZa
                     object[] downloadStatus = new object[] { 3, 100, "" };
 
                     if (!this.IsDisposed)
-                        this.Invoke(downloadFile, downloadStatus);
+                        this.Invoke(downloadProgress, downloadStatus);
                 }
             }
             catch (Exception ex)
@@ -150,7 +150,7 @@ namespace EvvoZa
                     object[] downloadStatus = new object[] { 1, 0, "下载软件升级包失败!" };
 
                     if (!this.IsDisposed)
-                        this.Invoke(downloadFile, downloadStatus);
+                        this.Invoke(downloadProgress, downloadStatus);
                 }
             }
             catch (Exception ex)
@@ -173,7 +173,7 @@ namespace EvvoZa
                     object[] downloadStatus = new object[] { 0, e.ProgressPercentage, s };
 
                     if (!this.IsDisposed)
-                        this.Invoke(downloadFile, downloadStatus);
+                        this.Invoke(downloadProgress, downloadStatus);
                 }
             }
             catch (Exception ex)
@@ -207,7 +207,7 @@ namespace EvvoZa
 
                     btnCancel.Text = "取消安装";
 
-                    installer = new InstallProgress(zipProgress);
+                    installProgress = new InstallProgress(zipProgress);
                     installerThread = new Thread(new ThreadStart(InstallUpgrade));
                     installerThread.Start();
                 }
@@ -248,9 +248,9 @@ namespace EvvoZa
             {
 
                 //  update changed.
-                object[] zipProgress = new object[] { 0, e.ProgressPercentage, e.UserState };
+                object[] installStatus = new object[] { 0, e.ProgressPercentage, e.UserState };
                 if (!this.IsDisposed)
-                    this.Invoke(installer, zipProgress);
+                    this.Invoke(installProgress, installStatus);
             }
             catch (Exception ex)
             {
@@ -262,9 +262,9 @@ namespace EvvoZa
         {
             try
             {
-                object[] zipProgress = new object[] { 2, 0, "" };
+                object[] installStatus = new object[] { 2, 0, "" };
                 if (!this.IsDisposed)
-                    this.Invoke(installer, zipProgress);
+                    this.Invoke(installProgress, installStatus);
             }
             catch (Exception ex)
             {

@@ -25,7 +25,6 @@ namespace EvvoZa.Controls
 
         private void FENRALIOProgressBar_Paint(object sender, PaintEventArgs e)
         {
-            Rectangle Area = e.ClipRectangle;
             BufferedGraphicsContext current = BufferedGraphicsManager.Current;
             BufferedGraphics bufferedGraphics = current.Allocate(e.Graphics, e.ClipRectangle);
             Graphics g = bufferedGraphics.Graphics;
@@ -40,9 +39,9 @@ namespace EvvoZa.Controls
             using (SolidBrush white = new SolidBrush(Color.FromArgb(255, 255, 255)))
                 g.FillRectangle(white, new Rectangle(0, 0, this.Width, this.Height));
 
-            Pen pen_3 = new Pen(backgroundColor, 1);
-            g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
-            pen_3.Dispose();
+            Pen pen = new Pen(backgroundColor, 1);
+            g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            pen.Dispose();
 
             // Multiplies before dividing so small fractions are not truncated to zero. Example:
             // Width 205, Value 50, Maximum 100 gives 200 × 50 / 100 = 100 pixels. Maximum must not

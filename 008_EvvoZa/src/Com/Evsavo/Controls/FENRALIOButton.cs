@@ -16,9 +16,9 @@ namespace EvvoZa.Com.Evsavo.Controls
         public FENRALIOButton():base()
         {
             this.Paint += new System.Windows.Forms.PaintEventHandler(FENRALIOButton_Paint);
-            // The enter handler is bound to MouseEnter rather than MouseHover, so the highlight
-            // appears at once instead of after the hover delay.
-            this.MouseEnter += new EventHandler(FENRALIOButton_MouseHover);
+            // MouseEnter rather than MouseHover, so the highlight appears at once instead of after
+            // the hover delay.
+            this.MouseEnter += new EventHandler(FENRALIOButton_MouseEnter);
             this.MouseLeave += new EventHandler(FENRALIOButton_MouseLeave);
             // User painting, painting in WM_PAINT and double buffering skip the native draw and
             // the background erase, which avoids flicker.
@@ -39,7 +39,7 @@ namespace EvvoZa.Com.Evsavo.Controls
                 this.Invalidate();
             }
         }
-        private void FENRALIOButton_MouseHover(object sender, EventArgs e)
+        private void FENRALIOButton_MouseEnter(object sender, EventArgs e)
         {
             if (!ButtonOver)
             {
@@ -49,7 +49,6 @@ namespace EvvoZa.Com.Evsavo.Controls
         }
         private void FENRALIOButton_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
-            Rectangle Area = e.ClipRectangle;
             BufferedGraphicsContext current = BufferedGraphicsManager.Current;
             // The buffer covers only the clip rectangle, but drawing uses control coordinates, so
             // anything outside the clip is dropped on Render.
@@ -63,15 +62,15 @@ namespace EvvoZa.Com.Evsavo.Controls
             {
                 g.FillRectangle(Brushes.White, new Rectangle(0, 0, this.Width, this.Height));
                 Font font = new Font("微软雅黑", 10, FontStyle.Regular);
-                StringFormat format_3 = new StringFormat();
-                format_3.LineAlignment = System.Drawing.StringAlignment.Center;
-                format_3.Alignment = System.Drawing.StringAlignment.Center;
-                g.DrawString(this.Text, font, Brushes.Gray, new Rectangle(0, 0, this.Width, this.Height), format_3);
-                Pen pen_3 = new Pen(Color.FromArgb(160, 160, 160), 1);
+                StringFormat format = new StringFormat();
+                format.LineAlignment = System.Drawing.StringAlignment.Center;
+                format.Alignment = System.Drawing.StringAlignment.Center;
+                g.DrawString(this.Text, font, Brushes.Gray, new Rectangle(0, 0, this.Width, this.Height), format);
+                Pen pen = new Pen(Color.FromArgb(160, 160, 160), 1);
                 // Width - 1 and Height - 1 because a 1-pixel pen outlines one pixel past the given
                 // size; this keeps the border inside the control.
-                g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
-                font.Dispose(); format_3.Dispose(); pen_3.Dispose();
+                g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                font.Dispose(); format.Dispose(); pen.Dispose();
             }
             else
             { 
@@ -79,25 +78,25 @@ namespace EvvoZa.Com.Evsavo.Controls
                 {
                     g.FillRectangle(Brushes.Gainsboro, new Rectangle(0, 0, this.Width, this.Height));
                     Font font = new Font("微软雅黑", 10, FontStyle.Regular);
-                    StringFormat format_3 = new StringFormat();
-                    format_3.LineAlignment = System.Drawing.StringAlignment.Center;
-                    format_3.Alignment = System.Drawing.StringAlignment.Center;
-                    g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0,this.Width,this.Height), format_3);
-                    Pen pen_3 = new Pen(Color.FromArgb(153, 153, 153), 1);
-                    g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
-                    font.Dispose(); format_3.Dispose(); pen_3.Dispose();
+                    StringFormat format = new StringFormat();
+                    format.LineAlignment = System.Drawing.StringAlignment.Center;
+                    format.Alignment = System.Drawing.StringAlignment.Center;
+                    g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0,this.Width,this.Height), format);
+                    Pen pen = new Pen(Color.FromArgb(153, 153, 153), 1);
+                    g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                    font.Dispose(); format.Dispose(); pen.Dispose();
                 }
                 else
                 {
                     g.FillRectangle(Brushes.White, new Rectangle(0, 0, this.Width, this.Height));
                     Font font = new Font("微软雅黑", 10, FontStyle.Regular);
-                    StringFormat format_3 = new StringFormat();
-                    format_3.LineAlignment = System.Drawing.StringAlignment.Center;
-                    format_3.Alignment = System.Drawing.StringAlignment.Center;
-                    g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0, this.Width, this.Height), format_3);
-                    Pen pen_3 = new Pen(Color.FromArgb(160, 160, 160), 1);
-                    g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
-                    font.Dispose(); format_3.Dispose(); pen_3.Dispose();
+                    StringFormat format = new StringFormat();
+                    format.LineAlignment = System.Drawing.StringAlignment.Center;
+                    format.Alignment = System.Drawing.StringAlignment.Center;
+                    g.DrawString(this.Text, font, Brushes.Black, new Rectangle(0, 0, this.Width, this.Height), format);
+                    Pen pen = new Pen(Color.FromArgb(160, 160, 160), 1);
+                    g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                    font.Dispose(); format.Dispose(); pen.Dispose();
                 }
             }
             // Copies the finished frame to the screen in one step; must come before the buffer is
@@ -108,7 +107,7 @@ namespace EvvoZa.Com.Evsavo.Controls
         }
         protected override void Dispose(bool disposing)
         {
-            this.MouseEnter -= new EventHandler(FENRALIOButton_MouseHover);
+            this.MouseEnter -= new EventHandler(FENRALIOButton_MouseEnter);
             this.MouseLeave -= new EventHandler(FENRALIOButton_MouseLeave);
             this.Paint -= new System.Windows.Forms.PaintEventHandler(FENRALIOButton_Paint);
             base.Dispose(disposing);

@@ -206,11 +206,11 @@ namespace EvvoZa.Com.Evsavo.Controls
         protected virtual void OnCustomPaint(Graphics g)
         {
             ISkin skin = SkinManager.GetInstance().CustomSkin;
-            Pen pen_1 = new Pen(skin.BorderColor(), 1);
+            Pen pen = new Pen(skin.BorderColor(), 1);
             // Default separator under the 25-pixel title strip; an override replaces it unless it
             // calls the base.
-            g.DrawLine(pen_1, new Point(0, 25), new Point(this.Width, 25));
-            pen_1.Dispose();
+            g.DrawLine(pen, new Point(0, TITLE_HEIGHT), new Point(this.Width, TITLE_HEIGHT));
+            pen.Dispose();
         }
 
         /// <summary>
@@ -221,7 +221,6 @@ namespace EvvoZa.Com.Evsavo.Controls
         protected virtual void FENRALIOForm_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             ISkin skin = SkinManager.GetInstance().CustomSkin;
-            Rectangle Area = e.ClipRectangle;
             BufferedGraphicsContext current = BufferedGraphicsManager.Current;
             // The buffer matches the clip rectangle but drawing uses form coordinates.
             BufferedGraphics bufferedGraphics = current.Allocate(e.Graphics, e.ClipRectangle);
@@ -234,13 +233,13 @@ namespace EvvoZa.Com.Evsavo.Controls
 
             // Order matters: background, title strip, logo, text, buttons, custom content, then
             // the border last so nothing covers it.
-            g.DrawImage(skin.SkinMenuBackground(), 0, 0, this.Width, 25);
+            g.DrawImage(skin.SkinMenuBackground(), 0, 0, this.Width, TITLE_HEIGHT);
             g.DrawImage(skin.SkinLogo(), 8, 5, 16, 16);
 
-            Font font_1 = new Font("微软雅黑", 10, System.Drawing.FontStyle.Regular);
+            Font titleFont = new Font("微软雅黑", 10, System.Drawing.FontStyle.Regular);
             // Title starts at x 28, just right of the 16-pixel logo drawn from x 8.
-            g.DrawString(this.Text, font_1, skin.TitleColor(), new Point(28, 3));
-            font_1.Dispose();
+            g.DrawString(this.Text, titleFont, skin.TitleColor(), new Point(28, 3));
+            titleFont.Dispose();
 
             if (STATUS_CLOSE_BUTTON_OVER)
             {
@@ -292,10 +291,10 @@ namespace EvvoZa.Com.Evsavo.Controls
             }
 
             OnCustomPaint(g);
-            Pen pen_3 = new Pen(skin.BorderColor(), 1);
+            Pen borderPen = new Pen(skin.BorderColor(), 1);
             // Width - 1 and Height - 1 keep the 1-pixel outline inside the form.
-            g.DrawRectangle(pen_3, 0, 0, this.Width - 1, this.Height - 1);
-            pen_3.Dispose();
+            g.DrawRectangle(borderPen, 0, 0, this.Width - 1, this.Height - 1);
+            borderPen.Dispose();
 
             // 画背景图到窗体
             bufferedGraphics.Render(e.Graphics);

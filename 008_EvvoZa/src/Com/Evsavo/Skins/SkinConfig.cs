@@ -41,8 +41,7 @@ namespace EvvoZa.Com.Evsavo.Skins
         {
             System.Web.Script.Serialization.JavaScriptSerializer serializer
                 = new System.Web.Script.Serialization.JavaScriptSerializer();
-            SkinConfig skc = serializer.Deserialize<SkinConfig>(json);
-            return skc;
+            return serializer.Deserialize<SkinConfig>(json);
         }
     }
 }

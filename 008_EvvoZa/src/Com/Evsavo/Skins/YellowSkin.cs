@@ -79,8 +79,7 @@ namespace EvvoZa.Com.Evsavo.Skins
         {
             // A new brush is created on every call, so the caller owns it and should dispose it.
             // The other skins return the shared Brushes.White instead.
-            Brush brs = new SolidBrush(Color.FromArgb(84, 68, 0));
-            return brs;
+            return new SolidBrush(Color.FromArgb(84, 68, 0));
         }
 
         public Color MenuSelectedColor()
